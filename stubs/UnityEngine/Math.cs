@@ -29,7 +29,7 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 v && v == this; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
-		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x + 0f, y + 0f, z + 0f); }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (float)Math.Sqrt(Dot(a - b, a - b)); }
 
@@ -90,7 +90,7 @@ namespace UnityEngine
 
 		static float Degrees(double radians) {
 			double d = Math.Round(radians * 180 / Math.PI, 4);
-			return (float)(d < 0 ? d + 360 : d);
+			return (float)(d < 0 ? d + 360 : d + 0);
 		}
 	}
 

@@ -211,7 +211,9 @@ namespace UnityEngine
 		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) {
 			ByteArrayContent part = new ByteArrayContent(contents);
 			part.Headers.ContentType = MediaTypeHeaderValue.Parse(mimeType);
-			content.Add(part, fieldName, fileName);
+			// The file name goes in the encoded form, which takes any text.
+			part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + fieldName + "\"", FileNameStar = fileName };
+			content.Add(part);
 		}
 	}
 
