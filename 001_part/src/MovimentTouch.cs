@@ -33,8 +33,7 @@ public class MovimentTouch : MonoBehaviour {
 			
 			Vector2 pos = new Vector2(Input.mousePosition.x, Input.mousePosition.y) - oldPosition;
 			
-			// Unlike the other axes, mouse x is not multiplied by speed.
-			transform.Translate(pos.x * Time.deltaTime, pos.y * speed * Time.deltaTime, 0f);
+			transform.Translate(pos.x * speed * Time.deltaTime, pos.y * speed * Time.deltaTime, 0f);
 		}
 
 		// Kept every frame, even with no button held, so the next drag starts from the current

@@ -135,12 +135,7 @@ public class RegisterEmails : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Nothing is drawn while the gear object is active, so once registration starts this screen
-	/// stays hidden until Update changes scene.
-	/// </summary>
 	private void OnGUI() {
-		if (obj_Gear.activeSelf) return;
 
 		// Every Rect below is in the reference layout; the scale matrix maps it to the real screen
 		// size.
