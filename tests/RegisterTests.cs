@@ -48,7 +48,7 @@ public class RegisterTests : SceneTest
 		Start("register");
 		Press("Button", string.Empty, 5);
 		Assert.Single(Drawn("ScrollView"));
-		Assert.True(Shows("Bem vindo ao Projeto Hack!"));
+		Assert.True(Shows("Agradecemos por instalar o nosso jogo"));
 		Assert.Equal("termos", Get<UnityEngine.Renderer>("Fundo").sharedMaterial.name);
 		Press("Button", string.Empty);
 		Press("Button", string.Empty, 4);

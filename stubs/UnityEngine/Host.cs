@@ -170,7 +170,7 @@ namespace UnityEngine
 		}
 
 		static bool Plain(Type t) {
-			return t.IsClass && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(string).Assembly;
+			return t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(string).Assembly;
 		}
 
 		internal static GameObject Clone(GameObject source, Vector3 position, Quaternion rotation) {
