@@ -62,6 +62,17 @@ public class LevelTests : SceneTest
 		player.Wait(1f);
 		ClickOn("Firewall");
 		Assert.Equal(270f, Turn("Firewall"), 2);
+
+		// Turned back to a first rotation of 90 degrees, the next tap goes on clockwise from it.
+		player = new Player("level");
+		Obj("Firewall").transform.rotation = Quaternion.Euler(0f, 0f, -90f);
+		Scenes.Set(Get<ConnectorController>("Firewall"), "objRotationValue", new Vector3(0f, 0f, 90f));
+		player.Wait(0.1f);
+		ClickOn("Firewall");
+		player.Wait(2.2f);
+		Assert.Equal(270f, Turn("Firewall"), 2);
+		ClickOn("Firewall");
+		Assert.Equal(180f, Turn("Firewall"), 2);
 	}
 
 	[Fact]

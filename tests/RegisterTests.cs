@@ -111,13 +111,27 @@ public class RegisterTests : SceneTest
 			Press("Button", string.Empty, 2);
 			player.Wait(0.1f);
 			Assert.Contains("sendEmail (file) = JOAO\na@b.co", received.ToString().Replace("\r", ""));
-			Assert.Equal("JOAO", Pref("userName"));
 			Assert.True(Shows("Enviando..."));
 			player.Wait(14.5f);
 			Assert.Equal("register-old", player.scene);
 			player.Wait(0.5f);
 			Assert.Equal("1.Intro_midnight", player.scene);
+			Assert.Equal("JOAO", Pref("userName"));
 		}
+
+		// A failed post stores nothing and shows the form again.
+		NoServer();
+		File.Delete("PlayerPrefs.json");
+		Start("register-old");
+		Str.SetString(0, "JOAO");
+		Str.SetString(1, "a@b.co");
+		player.Wait(0.02f);
+		Press("Button", string.Empty, 2);
+		player.Wait(15f);
+		Assert.True(Shows("Error! -- "));
+		Assert.True(Shows("JOAO"));
+		Assert.Null(Pref("register"));
+		Assert.Equal("register-old", player.scene);
 	}
 
 	[Fact]
@@ -137,6 +151,9 @@ public class RegisterTests : SceneTest
 		Press("Button", "Fechar");
 		Assert.Empty(Drawn("Button", "Fechar"));
 		Assert.Equal(-1, Str.sfID);
+		Press("Button", string.Empty, 0);
+		Press("Button", "D");
+		Assert.Equal("AB\nD", Str.GetString(0));
 	}
 
 	[Fact]

@@ -115,12 +115,14 @@ public class CameraLerpPositionToTarget : PimpedMonoBehaviour {
 	}
 
 	/// <summary>
-	/// Follows only if a target is set; in every case following stops after timer seconds.
+	/// Follows only if a target is set; in every case following stops after timer seconds, counted
+	/// from the last call.
 	/// </summary>
 	public void FollowThis() {
 		
 		activeLerp 			= targetPosition != null;
 
+		CancelInvoke("UnFollowThis");
 		Invoke("UnFollowThis", timer);
 	}
 
@@ -129,6 +131,7 @@ public class CameraLerpPositionToTarget : PimpedMonoBehaviour {
 		targetPosition 		= t;
 		activeLerp 			= true;
 
+		CancelInvoke("UnFollowThis");
 		Invoke("UnFollowThis", timer);
 	}
 }

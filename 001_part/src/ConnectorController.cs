@@ -86,8 +86,8 @@ public void Start()
 	public void FireallAction()
 	{
 		// Syncs the stored angle with the current transform so the next tap goes on from the real
-		// rotation.
-		objRotationValue.z = selfTransform.rotation.eulerAngles.z;
+		// rotation; the transform holds the stored angle negated, so it is negated back.
+		objRotationValue.z = (360f - selfTransform.rotation.eulerAngles.z) % 360f;
 	}
 
 	/// <summary>

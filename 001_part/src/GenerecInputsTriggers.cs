@@ -20,8 +20,9 @@ public class GenerecInputsTriggers:MonoBehaviour
 	
 	/// <summary>
 	/// Testa a ocorrência do evento, caso tenha ocorrido ele realiza os invocações configuradas.
+	/// Roda a cada frame, pois anyKeyDown vale só no frame da tecla.
 	/// </summary>
-	private void FixedUpdate()
+	private void Update()
 	{
 		//Nesta região faz se o calculo do evento inicial
 		#region Init

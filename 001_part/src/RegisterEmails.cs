@@ -175,9 +175,8 @@ public class RegisterEmails : MonoBehaviour {
 
 		if (showTermes) {
 			
-			// The scroll content is 1200 high while the label rect is 2325 high, so text past 1200
-			// cannot be scrolled into view.
-			scrollPosition = GUI.BeginScrollView(new Rect(30.0f, 30.0f, 440.0f, 700.0f), scrollPosition, new Rect(0.0f, 0.0f, 420.0f, 1200.0f), false, true);
+			// The scroll content is as high as the label rect, so all the text can be scrolled into view.
+			scrollPosition = GUI.BeginScrollView(new Rect(30.0f, 30.0f, 440.0f, 700.0f), scrollPosition, new Rect(0.0f, 0.0f, 420.0f, textTermRec.height), false, true);
 			GUI.Label(textTermRec, termesOfAlphaAndBeta);
 			GUI.EndScrollView();
 

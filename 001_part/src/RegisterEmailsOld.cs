@@ -117,7 +117,7 @@ public class RegisterEmailsOld : MonoBehaviour {
 		GUI.depth = 1;
 		if (showTermes) {
 			
-			scrollPosition = GUI.BeginScrollView(new Rect(30.0f, 30.0f, 440.0f, 700.0f), scrollPosition, new Rect(0.0f, 0.0f, 420.0f, 1200.0f), false, true);
+			scrollPosition = GUI.BeginScrollView(new Rect(30.0f, 30.0f, 440.0f, 700.0f), scrollPosition, new Rect(0.0f, 0.0f, 420.0f, textTermRec.height), false, true);
 			GUI.Label(textTermRec, termesOfAlphaAndBeta);
 			GUI.EndScrollView();
 
@@ -226,24 +226,30 @@ public class RegisterEmailsOld : MonoBehaviour {
 
 		tempString = "Enviando...";
 
-		// The registered flag is saved before the result of the post is known, so Start skips this
-		// screen on the next run even if sending failed.
-		PlayerPrefs.SetInt("register", 1);
-		PlayerPrefs.SetString("userName", userName);
-		PlayerPrefs.SetString("userEmail", userEmail);
-
 		// The outcome is checked once after a fixed 15 seconds, not when the request completes.
 		Invoke("validarEnvio", 15f);
 	}
 
 	private void validarEnvio() {
 		
-		if (w.error != null) {
+		// A post not yet done has no error either, so it counts as a failure.
+		if (!w.isDone || w.error != null) {
 
 			tempString = "Error! -- " + w.error;
+
+			// The form shows again, so the user can send once more.
+			registrationActived = false;
+			obj_Gear.SetActive(false);
+			obj_BlackScreen.SetActive(false);
 		} else {
 
 			tempString = "OK Mensagem enviada";
+
+			// The registered flag is saved only once the post went through, so Start skips this
+			// screen on the next run.
+			PlayerPrefs.SetInt("register", 1);
+			PlayerPrefs.SetString("userName", userName);
+			PlayerPrefs.SetString("userEmail", userEmail);
 
 			// On success scene index 1 loads, not "main".
 			Application.LoadLevel(1);

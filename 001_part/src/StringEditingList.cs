@@ -35,8 +35,7 @@ public class StringEditingList : MonoBehaviour
 		if(pos != 0)
 			vtk.startPositionButtons.y = pos;
 		
-		// Only a repeated call with the same id loads the stored string into the keyboard; a first
-		// call with a new id just selects it, so the keyboard starts empty.
+		// Either way the stored string is loaded into the keyboard, so editing goes on from it.
 		if(sfID == id)
 		{
 	    	//After the values are setted, we need to reload the text information.
@@ -45,6 +44,7 @@ public class StringEditingList : MonoBehaviour
 		else
 		{
 			this.sfID = id;
+			vtk.ReloadText(ref stringList[id]);
 		}
 	}
 	

@@ -136,15 +136,15 @@ public class VirtualKeyboard : PimpedMonoBehaviour
 		enterButton = layout[currentSkin].showEnterButton;
 		
 		//buffer de gasto computacional.
-		if(layout[currentSkin].layoutDispose.x != layout[currentSkin].colluns - 1)
+		if(layout[currentSkin].layoutDispose.x != layout[currentSkin].colluns - 1 || layout[currentSkin].layoutDispose.y == 0)
 		{
-			// layoutDispose.x is the last column index, so the grid redraws only when colluns
-			// changes.
+			// layoutDispose.x is the last column index, so the grid is measured again only when
+			// colluns changes, or when no rows were measured yet (one column).
 			layout[currentSkin].layoutDispose.x = layout[currentSkin].colluns - 1;
 			
-			// The division is in floats; for example 26 keys with 5 columns gives 26/4 = 6.5, so 7
+			// The division is in floats; for example 26 keys with 5 columns gives 26/5 = 5.2, so 6
 			// rows.
-			layout[currentSkin].layoutDispose.y = Mathf.CeilToInt(lenghtButtonList / layout[currentSkin].layoutDispose.x);
+			layout[currentSkin].layoutDispose.y = Mathf.CeilToInt(lenghtButtonList / (layout[currentSkin].layoutDispose.x + 1));
 		}
 		
 		//local final correspondente ao dois pontos cima do mouse.

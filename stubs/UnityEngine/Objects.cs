@@ -132,6 +132,10 @@ namespace UnityEngine
 			Host.timers.Add(new Host.Timer { owner = this, due = Host.time + time, name = methodName });
 		}
 
+		public void CancelInvoke(string methodName) {
+			Host.timers.RemoveAll(t => t.owner == this && t.routine == null && t.name == methodName);
+		}
+
 		public void StartCoroutine(string methodName) {
 			IEnumerator routine = Host.Run(Host.Find(GetType(), methodName), this) as IEnumerator;
 			if (routine != null) Host.Step(new Host.Timer { owner = this, name = methodName, routine = routine });
