@@ -102,13 +102,16 @@ public class RegisterTests : SceneTest
 	[Fact]
 	public void OldFormPostsNameAndEmailThenShowsTheResultAndLoadsSceneOne()
 	{
-		StringWriter received = new StringWriter();
-		using (Server(received)) {
+		System.Action send = () => {
 			Start("register-old");
 			Str.SetString(0, "JOAO");
 			Str.SetString(1, "a@b.co");
 			player.Wait(0.02f);
 			Press("Button", string.Empty, 2);
+		};
+		StringWriter received = new StringWriter();
+		using (Server(received)) {
+			send();
 			player.Wait(0.1f);
 			Assert.Contains("sendEmail (file) = JOAO\na@b.co", received.ToString().Replace("\r", ""));
 			Assert.True(Shows("Enviando..."));
@@ -122,11 +125,7 @@ public class RegisterTests : SceneTest
 		// A failed post stores nothing and shows the form again.
 		NoServer();
 		File.Delete("PlayerPrefs.json");
-		Start("register-old");
-		Str.SetString(0, "JOAO");
-		Str.SetString(1, "a@b.co");
-		player.Wait(0.02f);
-		Press("Button", string.Empty, 2);
+		send();
 		player.Wait(15f);
 		Assert.True(Shows("Error! -- "));
 		Assert.True(Shows("JOAO"));
