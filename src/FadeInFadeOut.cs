@@ -32,7 +32,7 @@ public class FadeInFadeOut : PimpedMonoBehaviour {
 	private float alpha;
 
 	// 1 e pra fadein -1 repoloar
-	private int fadeDirectionection = 1;
+	private int fadeDirection = 1;
 
 
 	// OnGui e chamando pelo gameobject assim que for atualiza pelo script
@@ -45,7 +45,7 @@ public class FadeInFadeOut : PimpedMonoBehaviour {
 		GUI.depth = 1;
 
 		// Pega o alpha mais recente (1 para fade in, -1 para sair)
-		alpha += (fadeDirectionection * fadeSpeed * Time.deltaTime);
+		alpha += (fadeDirection * fadeSpeed * Time.deltaTime);
 
 		// Limita o alpha para 0 ate 1 para clarear ou escurecer a tela
 		alpha = Mathf.Clamp01(alpha);
@@ -62,14 +62,14 @@ public class FadeInFadeOut : PimpedMonoBehaviour {
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), textureFades);
 
 		// se fizer fade in e alpha==1 e houver um nivel definido, carrega o proximo nivel
-		if (fadeDirectionection == 1 && alpha == 1f && nextLevelName != string.Empty) Application.LoadLevel(nextLevelName);
+		if (fadeDirection == 1 && alpha == 1f && nextLevelName != string.Empty) Application.LoadLevel(nextLevelName);
 	}
 
 	public void FadeIn() {
 
 		actived = true;
 		alpha = 0f;
-		fadeDirectionection = 1;
+		fadeDirection = 1;
 	}
 
 	public void FadeOut(string levelName = "current") {
@@ -80,7 +80,7 @@ public class FadeInFadeOut : PimpedMonoBehaviour {
 
 		actived = true;
 		alpha = 1f;
-		fadeDirectionection = -1;
+		fadeDirection = -1;
 
 		// With pingPong set, a fade-in starts 3 seconds after a fade-out starts.
 		if (pingPong) Invoke("PingPong", 3f);
