@@ -39,8 +39,8 @@ public void Start()
 		// Colliders are chosen once from the way type, then follow the transform as it rotates.
 		DefineWayType(ReturnWayMod());
 		
-		// Way type 4 is the start piece and begins powered.
-		if(ReturnWayMod() == 4)
+		// The start piece begins powered.
+		if(ReturnWayMod() == (int)way_mode.Start)
 		{
 			start = true;
 			Debug.Log("LOG: " + selfTransform.name + " e um START.");
@@ -56,8 +56,9 @@ public void Start()
 
 	public void ObjectTabAction()
 	{
-		// Only way types 1 to 4 can be rotated; 0 and 5 or above ignore taps.
-		if(ReturnWayMod() <= 0 || ReturnWayMod() >= 5)
+		// Only Road, Curve, Intersection and Start can be rotated; Disable, Cross, End and above
+		// ignore taps.
+		if(ReturnWayMod() <= (int)way_mode.Cross || ReturnWayMod() >= (int)way_mode.End)
 			return;
 		
 		// Every piece is reset before the rotation, so the whole circuit is checked again from the
@@ -75,7 +76,7 @@ public void Start()
 		selfTransform.rotation = Quaternion.Euler(objRotationValue * -1) ;
 		
 		// A start piece keeps power after the reset done above.
-		if(ReturnWayMod() == 4)
+		if(ReturnWayMod() == (int)way_mode.Start)
 			power = true;
 	}
 	
@@ -102,49 +103,49 @@ public void Start()
 		// they are.
 		switch(i)
 		{
-		case -1:
+		case (int)way_mode.Disable:
 			protection[0].enabled = true;
 			protection[1].enabled = true;
 			protection[2].enabled = true;
 			protection[3].enabled = true;
 			break;
-		case 0:
+		case (int)way_mode.Cross:
 			protection[0].enabled = false;
 			protection[1].enabled = false;
 			protection[2].enabled = false;
 			protection[3].enabled = false;
 			break;
-		case 1:
+		case (int)way_mode.Road:
 			protection[0].enabled = false;
 			protection[1].enabled = true;
 			protection[2].enabled = false;
 			protection[3].enabled = true;
 			break;
-		case 2:
+		case (int)way_mode.Curve:
 			protection[0].enabled = false;
 			protection[1].enabled = false;
 			protection[2].enabled = true;
 			protection[3].enabled = true;
 			break;
-		case 3:
+		case (int)way_mode.Intersection:
 			protection[0].enabled = false;
 			protection[1].enabled = false;
 			protection[2].enabled = false;
 			protection[3].enabled = true;
 			break;
-		case 4:
+		case (int)way_mode.Start:
 			protection[0].enabled = false;
 			protection[1].enabled = true;
 			protection[2].enabled = true;
 			protection[3].enabled = true;
 			break;
-		case 5:
+		case (int)way_mode.End:
 			protection[0].enabled = true;
 			protection[1].enabled = true;
 			protection[2].enabled = false;
 			protection[3].enabled = true;
 			break;
-		case 6:
+		case (int)way_mode.Death:
 			protection[0].enabled = false;
 			protection[1].enabled = false;
 			protection[2].enabled = false;

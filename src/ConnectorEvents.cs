@@ -2,8 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Values match the myMode checks in Update, so changing a number here changes which connector flag
-/// is watched.
+/// Update compares myMode with these values to pick the connector flag it watches.
 /// </summary>
 enum EventOptions {
 	Power = 2,
@@ -12,7 +11,7 @@ enum EventOptions {
 }
 
 /// <summary>
-/// Values match the cases in SetResponse, which picks the component to add.
+/// SetResponse picks the component to add by these values.
 /// </summary>
 enum ResponseOption{
 
@@ -87,7 +86,7 @@ public class ConnectorEvents : MonoBehaviour {
 	void Update () {
 		if (CallActivation || CCo == null) return;
 		
-		if( myMode == 2 )
+		if( myMode == (int)EventOptions.Power )
 			if( CCo.power ){
 				CallActivation = true;
 				Debug.Log("Chamada da funçao 1 por send mensager");
@@ -96,12 +95,12 @@ public class ConnectorEvents : MonoBehaviour {
 				CallActivation = false;
 			}
 		
-		if( myMode == 4 && CCo.rotated ){
+		if( myMode == (int)EventOptions.Rotation && CCo.rotated ){
 			TriggerOff();
 			Debug.Log("Chamada da funçao 2 por send mensager");
 			objTarget.SendMessageUpwards(function, SendMessageOptions.DontRequireReceiver);
 		}
-		if( myMode == 8 && CCo.modified ){
+		if( myMode == (int)EventOptions.Modified && CCo.modified ){
 			TriggerOff();
 			Debug.Log("Chamada da funçao 3 por send mensager");
 			objTarget.SendMessageUpwards(function, SendMessageOptions.DontRequireReceiver);
@@ -119,16 +118,16 @@ public class ConnectorEvents : MonoBehaviour {
 	void SetResponse(){
 		print( transform.name+" - load "+ReturnResponse());
 		switch( ReturnResponse() ){
-			case 2:
+			case (int)ResponseOption.Firewall:
 				gameObject.AddComponent<EventFirewall>();
 			break;
-			case 4:
+			case (int)ResponseOption.Death:
 				gameObject.AddComponent<EventDeath>();
 			break;
-			case 8:
+			case (int)ResponseOption.Hacking:
 				gameObject.AddComponent<EventFunctions>();
 			break;
-			case 16:
+			case (int)ResponseOption.Win:
 				gameObject.AddComponent<EventWin>();
 			break;
 			default:
