@@ -191,7 +191,7 @@ public class RegisterEmails : MonoBehaviour {
 			GUI.Label(userNameRect, userName);
 			// Buttons react only when Str reports its keyboard flag, so taps are ignored while a
 			// field is being edited.
-			if (GUI.Button(userNameRect, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(userNameRect, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 
 				// A field showing an error placeholder is cleared with ForceSetString before
 				// editing, so the placeholder is not edited as input.
@@ -206,7 +206,7 @@ public class RegisterEmails : MonoBehaviour {
 
 			GUI.color = erroOnPass ? myColor : Color.white;
 			GUI.Label(userPassRect, userPass);
-			if (GUI.Button(userPassRect, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(userPassRect, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 
 				if (erroOnPass) {
 
@@ -221,7 +221,7 @@ public class RegisterEmails : MonoBehaviour {
 
 			GUI.color = erroOnMail ? myColor : Color.white;
 			GUI.Label(userEmailRect, userEmail);
-			if (GUI.Button(userEmailRect, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(userEmailRect, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 
 				if (erroOnMail) {
 
@@ -236,7 +236,7 @@ public class RegisterEmails : MonoBehaviour {
 
 			GUI.color = Color.white;
 
-			if (Str.GetVirtualKeyboardActived()) {
+			if (Str.GetVirtualKeyboardHidden()) {
 				
 				betaCheck 	= GUI.Toggle(userBetaRect, 	betaCheck, 	string.Empty);
 				feedCheck 	= GUI.Toggle(userFeedRect, 	feedCheck, 	string.Empty);
@@ -250,7 +250,7 @@ public class RegisterEmails : MonoBehaviour {
 
 			// ValidateForm runs only after the button and keyboard checks pass, and it marks
 			// registration active by itself.
-			if (GUI.Button(butRegisRect, string.Empty) && Str.GetVirtualKeyboardActived() && ValidateForm()) {
+			if (GUI.Button(butRegisRect, string.Empty) && Str.GetVirtualKeyboardHidden() && ValidateForm()) {
 
 				// The flags are sent as "1" or "0", with a device description as the last
 				// argument.
@@ -265,14 +265,14 @@ public class RegisterEmails : MonoBehaviour {
 			}
 
 			// lockClick stops repeated FadeIn messages; Unlock clears it one second later.
-			if (GUI.Button(butGameRect, string.Empty) && Str.GetVirtualKeyboardActived() && !lockClick) {
+			if (GUI.Button(butGameRect, string.Empty) && Str.GetVirtualKeyboardHidden() && !lockClick) {
 
 				transform.SendMessage("FadeIn", SendMessageOptions.DontRequireReceiver);
 				Invoke("Unlock", 1);
 				lockClick = true;
 			}
 
-			if (GUI.Button(butTermRec, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(butTermRec, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 				showTermes 			= true;
 				ren.material 		= mat[1];
 			}

@@ -129,19 +129,19 @@ public class RegisterEmailsOld : MonoBehaviour {
 		} else {
 
 			GUI.Label(userNameRect, userName);
-			if (GUI.Button(userNameRect, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(userNameRect, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 
 				// Here the keyboard offset uses 1.2 times the field height.
 				Str.SetEditString(0, userNameRect.y + (userNameRect.height * 1.2f), 0);
 			}
 
 			GUI.Label(userEmailRect, userEmail);
-			if (GUI.Button(userEmailRect, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(userEmailRect, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 
 				Str.SetEditString(1, userEmailRect.y + (userEmailRect.height * 1.2f), 1);
 			}
 
-			if (Str.GetVirtualKeyboardActived()) {
+			if (Str.GetVirtualKeyboardHidden()) {
 				
 				betaCheck 	= GUI.Toggle(userBetaRect, 	betaCheck, 	string.Empty);
 				feedCheck 	= GUI.Toggle(userFeedRect, 	feedCheck, 	string.Empty);
@@ -151,7 +151,7 @@ public class RegisterEmailsOld : MonoBehaviour {
 				GUI.Toggle(userFeedRect, 	feedCheck, 	string.Empty);
 			}
 
-			if (GUI.Button(butRegisRect, string.Empty) && Str.GetVirtualKeyboardActived() && ValidateForm()) {
+			if (GUI.Button(butRegisRect, string.Empty) && Str.GetVirtualKeyboardHidden() && ValidateForm()) {
 
 				tempString = "Chamando emisor";
 
@@ -159,12 +159,12 @@ public class RegisterEmailsOld : MonoBehaviour {
 			}
 
 			// Skip goes straight to the scene with no fade.
-			if (GUI.Button(butGameRect, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(butGameRect, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 				
 				Application.LoadLevel("main");
 			}
 
-			if (GUI.Button(butTermRec, string.Empty) && Str.GetVirtualKeyboardActived()) {
+			if (GUI.Button(butTermRec, string.Empty) && Str.GetVirtualKeyboardHidden()) {
 				showTermes 			= true;
 				ren.material 		= mat[1];
 			}

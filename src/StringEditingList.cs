@@ -84,9 +84,8 @@ public class StringEditingList : MonoBehaviour
 	}
 	
 	//allows to use outside of this script
-	public bool GetVirtualKeyboardActived()
+	public bool GetVirtualKeyboardHidden()
 	{
-		// Returns true when the keyboard is hidden, the opposite of what the name suggests.
 		return !vtk.IsActived();
 	}
 }
